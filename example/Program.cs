@@ -149,12 +149,12 @@ public static class Example
 	}
 
 	/// <summary>
-	/// The first level's scene (build index LEVEL_START_ID): the player's car with its turret and
-	/// guns, the controls, and two troops in range under the enemy manager.
+	/// A level's scene (the first is build index LEVEL_START_ID): the player's car with its turret
+	/// and guns, the controls, and two troops in range under the enemy manager.
 	/// </summary>
-	public static Level BuildLevel ()
+	public static Level BuildLevel (int scene = GameSetting.LEVEL_START_ID)
 	{
-		Application.LoadLevel (GameSetting.LEVEL_START_ID);
+		Application.LoadLevel (scene);
 		Host.Frame (0);
 		Level level = new Level ();
 		GameObject explosion = Placeholder ("explosion", "Untagged");

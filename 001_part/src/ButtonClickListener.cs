@@ -67,7 +67,9 @@ public class ButtonClickListener : MonoBehaviour
 
 		void ClickDone ()
 		{
-			
+				HelpMsgBox.SetActive (false);
+				cam.SetActive (true);
+				Time.timeScale = 1;
 		}
 
 		void ClickYes ()

@@ -114,6 +114,7 @@ public class InnerGarageListener : MonoBehaviour
 
 			
 		}
+		lblPlayerTickets.text = PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY, "0");
 		
 		
 	}
@@ -186,8 +187,8 @@ public class InnerGarageListener : MonoBehaviour
 				PaintSelectionScrollView.SetActive (!t);
 		
 		
-		// The colour index is always read from the first car's colour key, whichever car is shown.
-		ApplyColor (GameSetting.CAR_COLORS_VALUE [PlayerPrefs.GetInt (GameSetting.CURRENT_PLAYER_CAR_COLORS [0], 0)]);
+		// The colour index is read from the colour key of the current car (CarId).
+		ApplyColor (GameSetting.CAR_COLORS_VALUE [PlayerPrefs.GetInt (GameSetting.CURRENT_PLAYER_CAR_COLORS [PlayerPrefs.GetInt ("CarId", 0)], 0)]);
 		
 	}
 	
@@ -196,7 +197,8 @@ public class InnerGarageListener : MonoBehaviour
 	// Use this for initialization
 	public void Start ()
 	{
-		
+		checkWhichGarage ();
+		upDatePlayerCash ();
 	}
 
 	public void ClickDone ()
@@ -573,6 +575,7 @@ public class InnerGarageListener : MonoBehaviour
 		
 		carSelectionID = 1;
 		ApplyColor(GameSetting.CAR_COLORS_VALUE[carSelectionID-1]);
+		PlayerPrefs.SetInt (GameSetting.CURRENT_PLAYER_CAR_COLORS [PlayerPrefs.GetInt ("CarId", 0)], carSelectionID - 1);
 		
 		
 	}
@@ -584,6 +587,7 @@ public class InnerGarageListener : MonoBehaviour
 		
 		carSelectionID = 2;
 		ApplyColor(GameSetting.CAR_COLORS_VALUE[carSelectionID-1]);
+		PlayerPrefs.SetInt (GameSetting.CURRENT_PLAYER_CAR_COLORS [PlayerPrefs.GetInt ("CarId", 0)], carSelectionID - 1);
 		
 		
 	}
@@ -595,6 +599,7 @@ public class InnerGarageListener : MonoBehaviour
 		carSelectionID = 3;
 		
 		ApplyColor(GameSetting.CAR_COLORS_VALUE[carSelectionID-1]);
+		PlayerPrefs.SetInt (GameSetting.CURRENT_PLAYER_CAR_COLORS [PlayerPrefs.GetInt ("CarId", 0)], carSelectionID - 1);
 		
 		
 	}
@@ -605,6 +610,7 @@ public class InnerGarageListener : MonoBehaviour
 		
 		carSelectionID = 4;
 		ApplyColor(GameSetting.CAR_COLORS_VALUE[carSelectionID-1]);
+		PlayerPrefs.SetInt (GameSetting.CURRENT_PLAYER_CAR_COLORS [PlayerPrefs.GetInt ("CarId", 0)], carSelectionID - 1);
 		
 		
 	}
@@ -614,6 +620,7 @@ public class InnerGarageListener : MonoBehaviour
 		
 		carSelectionID = 5;
 		ApplyColor(GameSetting.CAR_COLORS_VALUE[carSelectionID-1]);
+		PlayerPrefs.SetInt (GameSetting.CURRENT_PLAYER_CAR_COLORS [PlayerPrefs.GetInt ("CarId", 0)], carSelectionID - 1);
 		
 		
 	}
@@ -624,6 +631,7 @@ public class InnerGarageListener : MonoBehaviour
 		
 		carSelectionID = 6;
 		ApplyColor(GameSetting.CAR_COLORS_VALUE[carSelectionID-1]);
+		PlayerPrefs.SetInt (GameSetting.CURRENT_PLAYER_CAR_COLORS [PlayerPrefs.GetInt ("CarId", 0)], carSelectionID - 1);
 		
 		
 	}
@@ -633,6 +641,7 @@ public class InnerGarageListener : MonoBehaviour
 		
 		carSelectionID = 7;
 		ApplyColor(GameSetting.CAR_COLORS_VALUE[carSelectionID-1]);
+		PlayerPrefs.SetInt (GameSetting.CURRENT_PLAYER_CAR_COLORS [PlayerPrefs.GetInt ("CarId", 0)], carSelectionID - 1);
 		
 		
 	}

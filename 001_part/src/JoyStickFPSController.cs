@@ -79,18 +79,16 @@ public class JoyStickFPSController : MonoBehaviour
 						startFire ();					
 				}
 				if (slScriptMissile.isFiredMissile) {
-						// The count drops before the check, so the last missile is consumed
-						// without firing: with 1 left the press brings it to 0 and nothing
-						// launches. The 0 clamp keeps repeated presses from going negative.
-						playerMissiles--;
+						// One missile is taken off only when one is launched. The 0 clamp keeps
+						// the count from going negative.
 						if (playerMissiles < 0) {
 								playerMissiles = 0;
 						}
 						if (playerMissiles > 0) {
+								playerMissiles--;
 								isTank = true;
 								// Clearing the flag makes one press fire one missile; when the
-								// stock is empty the flag is left set and the count is clamped at
-								// 0 every frame.
+								// stock is empty the flag is left set and nothing launches.
 								slScriptMissile.isFiredMissile = false;
 								gunSound.clip = missile;
 								gunSound.Play ();
@@ -104,9 +102,8 @@ public class JoyStickFPSController : MonoBehaviour
 		{		
 				playerHealth -= health;
 				Debug.Log (playerHealth + "player health **************");
-				// The slider divides by 100 whatever the starting health, so 130 health shows as
-				// 1.3 until it falls below 100.
-				playerlifeSlider.sliderValue = playerHealth / 100f; 
+				// The slider shows the share of the starting health that is left.
+				playerlifeSlider.sliderValue = playerHealth / (float)maxHealth; 
 
 				if (playerHealth <= 0) {
 						Debug.Log ("Game Over"); 
