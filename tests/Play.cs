@@ -51,6 +51,17 @@ public abstract class Play
 		return asset;
 	}
 
+	/// <summary>
+	/// Fresh objects for an inspector array.
+	/// </summary>
+	protected static T[] Many<T> (int count)
+	{
+		T[] items = new T[count];
+		for (int i = 0; i < count; i++)
+			items [i] = (T)Fresh (typeof (T), typeof (T).Name + i);
+		return items;
+	}
+
 	protected static void Send (Component target, string method, object value = null)
 	{
 		target.gameObject.SendMessage (method, value);
@@ -69,5 +80,14 @@ public abstract class Play
 	{
 		Host.Frame (0.05f);
 		return Application.loadedLevel;
+	}
+
+	/// <summary>
+	/// The scene that a click on a freshly built T asks for.
+	/// </summary>
+	protected static int LoadedBy<T> (string click, Action<T> inspector = null) where T : Component
+	{
+		Send (Make<T> (inspector), click);
+		return Loaded ();
 	}
 }
