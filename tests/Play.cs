@@ -83,11 +83,13 @@ public abstract class Play
 	}
 
 	/// <summary>
-	/// The scene that a click on a freshly built T asks for.
+	/// The scene that a click on a freshly built and started T asks for.
 	/// </summary>
 	protected static int LoadedBy<T> (string click, Action<T> inspector = null) where T : Component
 	{
-		Send (Make<T> (inspector), click);
+		T target = Make<T> (inspector);
+		Host.Frame (0.05f);
+		Send (target, click);
 		return Loaded ();
 	}
 }
