@@ -14,13 +14,14 @@ public class LevelTests : Play
 	public void Each_press_launches_one_missile_until_all_six_are_gone ()
 	{
 		Level level = Start ();
+		level.controller.crossHair2.transform.localPosition = new Vector3 (2, 1, 0);
 		for (int i = 1; i <= 7; i++) {
 			Send (level.missile, "OnPress", true);
 			Host.Frame (0.05f);
 			Assert.Equal (i < 6 ? i : 6, GameObject.FindGameObjectsWithTag ("rocket").Length);
+			Assert.Equal ((i < 6 ? 6 - i : 0).ToString (), level.missiles.text);
 		}
-		Assert.Equal ("0", level.missiles.text);
-		Assert.Equal (level.controller.crossHair2.transform.position.z, GameObject.FindWithTag ("rocket").transform.position.z, 3);
+		Assert.Equal (0f, Vector3.Distance (level.controller.crossHair2.transform.position, GameObject.FindWithTag ("rocket").transform.position), 3);
 		Assert.Equal (level.controller.missile, level.controller.gunSound.clip);
 	}
 

@@ -147,7 +147,8 @@ namespace UnityEngine
 		static float Degrees (float radians)
 		{
 			float d = radians * 180f / MathF.PI;
-			return d < 0 ? d + 360f : d;
+			// No negative zero: -0 reads as 0.
+			return d < 0 ? d + 360f : d + 0f;
 		}
 
 		public static Quaternion Inverse (Quaternion q)
