@@ -61,10 +61,10 @@ public class GameSetting {
 	public const string purchasedId1 = "android.test.purchased";
 
 	public static void addScaleTween (GameObject box) {
-		TweenScale bpuop = box.AddComponent<TweenScale> ();
-		bpuop.from = new Vector3 (10, 10, 10);
-		bpuop.to = new Vector3 (360, 360, 360);
-		bpuop.method = UITweener.Method.BounceIn;
+		TweenScale tween = box.AddComponent<TweenScale> ();
+		tween.from = new Vector3 (10, 10, 10);
+		tween.to = new Vector3 (360, 360, 360);
+		tween.method = UITweener.Method.BounceIn;
 	}
 
 	public static void popUpMesaage (GameObject box) {
