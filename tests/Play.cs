@@ -22,11 +22,10 @@ public abstract class Play
 	/// A scene object holding T, whose empty engine and NGUI fields get fresh objects, set up by
 	/// the inspector action, then activated.
 	/// </summary>
-	protected static T Make<T> (Action<T> inspector = null, string tag = "Untagged") where T : Component
+	protected static T Make<T> (Action<T> inspector = null) where T : Component
 	{
 		GameObject go = new GameObject (typeof (T).Name);
 		go.SetActive (false);
-		go.tag = tag;
 		T c = go.AddComponent<T> ();
 		foreach (FieldInfo f in typeof (T).GetFields (BindingFlags.Public | BindingFlags.Instance))
 			if (f.FieldType.Assembly == typeof (GameObject).Assembly && !f.FieldType.IsArray && f.GetValue (c) == null)
