@@ -190,4 +190,19 @@ public class GarageTests : Play
 		Assert.Equal ("3", PlayerPrefs.GetString (GameSetting.PLAYER_TICKETS_KEY));
 		Assert.Equal (4, LoadedBy<UpgradeListener> ("ClickBack"));
 	}
+
+	[Fact]
+	public void An_upgrade_bought_on_entry_pays_the_tires_price_shown ()
+	{
+		PlayerPrefs.SetInt ("CarId", 3);
+		PlayerPrefs.SetString (GameSetting.PLAYER_COINS_KEY, "20000");
+		PlayerPrefs.SetString (GameSetting.PLAYER_TICKETS_KEY, "20");
+		UpgradeListener upgrade = Make<UpgradeListener> ();
+		Host.Frame (0.05f);
+		Assert.Equal ("12000", upgrade.lblUpgradeCoins.text);
+		Assert.Equal ("8", upgrade.lblUpgradeTickets.text);
+		Send (upgrade, "ClickUpgrade");
+		Assert.Equal ("8000", PlayerPrefs.GetString (GameSetting.PLAYER_COINS_KEY));
+		Assert.Equal ("12", PlayerPrefs.GetString (GameSetting.PLAYER_TICKETS_KEY));
+	}
 }

@@ -23,7 +23,7 @@ public class UpgradeListener : MonoBehaviour {
 	public GameObject MessageBox;
 	
 	private int carID;
-	private int buttonSelectionId=1;	
+	private int buttonSelectionId=0;	
 	
 	public UILabel lblUpgradeCoins;
 	public UILabel lblUpgradeTickets;
