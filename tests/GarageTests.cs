@@ -164,14 +164,23 @@ public class GarageTests : Play
 		Assert.Equal (4, Loaded ());
 	}
 
+	/// <summary>
+	/// The upgrade screen entered with the given car saved and the given coins and tickets.
+	/// </summary>
+	static UpgradeListener Upgrade (int car, string coins, string tickets)
+	{
+		PlayerPrefs.SetInt ("CarId", car);
+		PlayerPrefs.SetString (GameSetting.PLAYER_COINS_KEY, coins);
+		PlayerPrefs.SetString (GameSetting.PLAYER_TICKETS_KEY, tickets);
+		UpgradeListener upgrade = Make<UpgradeListener> ();
+		Host.Frame (0.05f);
+		return upgrade;
+	}
+
 	[Fact]
 	public void Upgrades_show_the_current_cars_prices_and_are_paid_in_coins_and_tickets_or_refused ()
 	{
-		PlayerPrefs.SetInt ("CarId", 2);
-		PlayerPrefs.SetString (GameSetting.PLAYER_COINS_KEY, "20000");
-		PlayerPrefs.SetString (GameSetting.PLAYER_TICKETS_KEY, "12");
-		UpgradeListener upgrade = Make<UpgradeListener> ();
-		Host.Frame (0.05f);
+		UpgradeListener upgrade = Upgrade (2, "20000", "12");
 		Assert.Equal ("9000", upgrade.lblUpgradeCoins.text);
 		Assert.Equal ("6", upgrade.lblUpgradeTickets.text);
 		Send (upgrade, "ClickEngine");
@@ -194,11 +203,7 @@ public class GarageTests : Play
 	[Fact]
 	public void An_upgrade_bought_on_entry_pays_the_tires_price_shown ()
 	{
-		PlayerPrefs.SetInt ("CarId", 3);
-		PlayerPrefs.SetString (GameSetting.PLAYER_COINS_KEY, "20000");
-		PlayerPrefs.SetString (GameSetting.PLAYER_TICKETS_KEY, "20");
-		UpgradeListener upgrade = Make<UpgradeListener> ();
-		Host.Frame (0.05f);
+		UpgradeListener upgrade = Upgrade (3, "20000", "20");
 		Assert.Equal ("12000", upgrade.lblUpgradeCoins.text);
 		Assert.Equal ("8", upgrade.lblUpgradeTickets.text);
 		Send (upgrade, "ClickUpgrade");
