@@ -120,6 +120,9 @@ public class GarageTests : Play
 		Assert.Equal ("5", garage.lblPlayerTickets.text);
 		Assert.Equal (GameSetting.UNLOCKED_KEY, PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [4]));
 		Assert.False (garage.LockButton.activeSelf);
+		Send (garage, "ClickDone");
+		Assert.False (garage.MessageBox.activeSelf);
+		Assert.Equal ("car5(Clone)", GameObject.FindWithTag ("Car").name);
 	}
 
 	[Fact]

@@ -538,7 +538,7 @@ public class InnerGarageListener : MonoBehaviour
 		// is created.
 		DestroyImmediate (existingCar);
 		
-		GameObject car = Instantiate (gameprefab, gameprefab.transform.position, gameprefab.transform.rotation)as GameObject;
+		car = Instantiate (gameprefab, gameprefab.transform.position, gameprefab.transform.rotation)as GameObject;
 		car.transform.parent = cylinder.transform;
 		
 		Debug.Log ("car properties " + carSelectionID);
