@@ -24,6 +24,15 @@ public class MenuTests : Play
 		Host.Frame (0.05f);
 		Assert.False (levels.LockIcons [0].activeSelf);
 		Assert.True (levels.LockIcons [1].activeSelf);
+
+		PlayerPrefs.SetString ("enivirement", "hillcity");
+		PlayerPrefs.SetString ("LEVEL12_LOCKED", GameSetting.UNLOCKED_KEY);
+		MoPubAds.lastInterstitial = null;
+		levels = Make<LevelSceneListener> (l => l.LockIcons = Many<GameObject> (5));
+		Host.Frame (0.05f);
+		Assert.False (levels.LockIcons [2].activeSelf);
+		Assert.True (levels.LockIcons [3].activeSelf);
+		Assert.Equal (MoPubAds._interstitialOnSelectionId, MoPubAds.lastInterstitial);
 		Send (levels, "ClickBack");
 		Assert.Equal (2, Loaded ());
 		Assert.Equal (6, LoadedBy<LevelSceneListener> ("ClickInnerGarage", l => l.LockIcons = Many<GameObject> (4)));

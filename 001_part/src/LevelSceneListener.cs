@@ -127,11 +127,11 @@ public class LevelSceneListener : MonoBehaviour
 	private void levelUnlockCityAndHill()
 	{
 		
-		// Keys start at index 9; with more than four icons the index runs past the twelve keys and
-		// throws.
+		// Keys start at index 9; the loop stops at the last of the twelve keys, so icons past it stay
+		// locked.
 		int i = 9;
 		Debug.Log("city called*****");
-		for (int k = 0; k < LockIcons.Length-1; k++)
+		for (int k = 0; k < LockIcons.Length-1 && i < LEVEL_LOCKED_KEYS.Length; k++)
 		{
 			if (PlayerPrefs.GetString (LEVEL_LOCKED_KEYS [i], "nothing") == GameSetting.UNLOCKED_KEY) {
 				
