@@ -56,6 +56,7 @@ public class StoreTests : Play
 			Assert.True (store.btnCash.isEnabled);
 		}
 		Assert.Equal (5, PlayerPrefs.GetInt ("attempts"));
+		Assert.Equal (System.DateTime.Now.Hour, PlayerPrefs.GetInt (GameSetting.COINS_HOUR_KEY, -1));
 		Send (store, "clickFreeCoins");
 		Assert.Equal ("You wasted your all attempts. \n Please wait for two hours.", store.lblMessage.text);
 		PlayerPrefs.SetInt (GameSetting.COINS_HOUR_KEY, System.DateTime.Now.Hour - 2);

@@ -340,6 +340,7 @@ public class Store : MonoBehaviour {
 		else{
 			PlayerPrefs.SetInt(GameSetting.COINS_DAY_KEY,currentDay);
 			PlayerPrefs.SetInt(GameSetting.COINS_MONTH_KEY,currentMonth);
+			PlayerPrefs.SetInt(GameSetting.COINS_HOUR_KEY,currentHour);
 			loadFreeCoins();
 		}
 		
