@@ -69,9 +69,8 @@ public class Enemy : MonoBehaviour {
 	public void stopShooting()
 	{
 		isShootingActive = false;
-		// StopCoroutine with a new shoot() enumerator does not match the running instance, so a
-		// pending shot still lands after its delay.
-		StopCoroutine (shoot ());
+		// Stops the running shoot() as well, so a pending shot does not land after its delay.
+		StopAllCoroutines ();
 	}
 	
 	public void fire(){
@@ -201,8 +200,10 @@ public class Enemy : MonoBehaviour {
         {
             part.GetComponent<MonoBehaviour>().enabled = false;
         }
-        // Disables every script on this enemy, this one included, so Update stops and later
+        // Disabling scripts does not stop coroutines, so the pending shot is stopped first. Then
+        // every script on this enemy is disabled, this one included, so Update stops and later
         // collisions are ignored through isActiveAndEnabled.
+        stopShooting();
         MonoBehaviour[] t = this.gameObject.GetComponents<MonoBehaviour>();
         foreach (MonoBehaviour t1 in t)
         {

@@ -82,9 +82,9 @@ namespace UnityEngine
 			Host.Step (new Host.Routine { owner = this, steps = routine });
 		}
 
-		public void StopCoroutine (IEnumerator routine)
+		public void StopAllCoroutines ()
 		{
-			Host.routines.RemoveAll (r => r.steps == routine);
+			Host.routines.RemoveAll (r => r.owner == this);
 		}
 
 		public void Invoke (string methodName, float time)
