@@ -70,12 +70,14 @@ public class JoyStickFPSController : MonoBehaviour
 		{
 				crossHairMovement ();
 		
-				// isFired stays true for as long as the button is held, so the gun sound restarts
-				// and startFire runs every frame of the press.
+				// isFired stays true for as long as the button is held, so startFire runs every
+				// frame of the press; the gun sound starts only when it is not already playing.
 				if (slScript.isFired) {
 						isTank = false;
-						gunSound.clip = machineGun;
-						gunSound.Play ();
+						if (gunSound.clip != machineGun || !gunSound.isPlaying) {
+								gunSound.clip = machineGun;
+								gunSound.Play ();
+						}
 						startFire ();					
 				}
 				if (slScriptMissile.isFiredMissile) {
