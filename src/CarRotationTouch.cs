@@ -9,10 +9,10 @@ public class CarRotationTouch : MonoBehaviour
 		public float pitch;
 		public float yaw;
 		public Transform player;
-		float initCamVAlue;
+		float initCamValue;
 		public Transform stage;
 		private float rotateSpeed = 3f;
-		private float camerRotateSpeed = 3f;
+		private float cameraRotateSpeed = 3f;
 		float rotatePSec;
 		public int invertPitch = 1;
 		int IsClockWise=1;
@@ -22,7 +22,7 @@ public class CarRotationTouch : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				initCamVAlue = player.eulerAngles.y;
+				initCamValue = player.eulerAngles.y;
 				Debug.Log (Time.deltaTime + "delta time *******");
 		}
 	
@@ -86,7 +86,7 @@ public class CarRotationTouch : MonoBehaviour
 		public void OnTouchMoved ()
 		{		
 				// Only the first touch is read, whichever touch reached this method.
-				pitch += Input.GetTouch (0).deltaPosition.y * camerRotateSpeed * Time.deltaTime;
+				pitch += Input.GetTouch (0).deltaPosition.y * cameraRotateSpeed * Time.deltaTime;
 				yaw = Input.GetTouch (0).deltaPosition.x * rotateSpeed * invertPitch * Time.deltaTime;
 				if (yaw < 0) {
 						IsClockWise = -1;
@@ -102,7 +102,7 @@ public class CarRotationTouch : MonoBehaviour
 				// Pitch builds up over moves but stays within -10..10 degrees; yaw in this line
 				// stays at the starting value.
 				pitch = Mathf.Clamp (pitch, -10, 10);
-				player.eulerAngles = new Vector3 (pitch, initCamVAlue, 0);				
+				player.eulerAngles = new Vector3 (pitch, initCamValue, 0);				
 		
 		}
 		

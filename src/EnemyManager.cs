@@ -110,20 +110,20 @@ public class EnemyManager : MonoBehaviour {
 		// the indexing throw.
 		GameConstants.levelNo = Application.loadedLevel-GameSetting.LEVEL_START_ID;
 		Debug.Log ("***** cureent level in level completed********"+GameConstants.levelNo);
-		bool killiedAllCars = false;
+		bool killedAllCars = false;
 		bool killedAllTroops = false;
 
 		// Both targets must be met; for example, row {0,4} means no troops but at least 4 car
 		// kills.
 		if (enemyCarKillCount >= levelEnemyKillCount[GameConstants.levelNo, 1]) {
-			killiedAllCars = true;
+			killedAllCars = true;
 
 		}
 		if (enemyTroopsKillCount >= levelEnemyKillCount[GameConstants.levelNo, 0]) {
 			killedAllTroops = true;
 		}
 		
-		if (killiedAllCars && killedAllTroops) {
+		if (killedAllCars && killedAllTroops) {
 			return true;
 		}
 		return false;

@@ -33,7 +33,7 @@ public class GameSetting {
 	/// <summary>
 	/// Ticket price per car, beside its coin price; the first car is free.
 	/// </summary>
-	public static int[] CAR_TICKETS_VALue = { 0, 10, 15, 20, 25, 30, 40 };
+	public static int[] CAR_TICKETS_VALUE = { 0, 10, 15, 20, 25, 30, 40 };
 
 	public const string PLAYER_COINS_KEY = "PLAYER_COINS";
 	public const string PLAYER_TICKETS_KEY = "PLAYER_TICKETS";
@@ -67,7 +67,7 @@ public class GameSetting {
 		tween.method = UITweener.Method.BounceIn;
 	}
 
-	public static void popUpMesaage (GameObject box) {
+	public static void popUpMessage (GameObject box) {
 		addScaleTween (box);
 		box.SetActive (true);
 	}

@@ -19,7 +19,7 @@ public class InnerGarageListener : MonoBehaviour
 	
 	public UILabel lblPlayerCoins;
 	public UILabel lblPlayerTickets;
-	private char itemSelction;
+	private char itemSelection;
 	
 	public GameObject UnLockAllButton;
 	
@@ -141,7 +141,7 @@ public class InnerGarageListener : MonoBehaviour
 	{
 		
 		
-		enableCarPaintGarge (true);
+		enableCarPaintGarage (true);
 		
 		
 		
@@ -152,7 +152,7 @@ public class InnerGarageListener : MonoBehaviour
 	{
 		
 		
-		enableCarPaintGarge (false);
+		enableCarPaintGarage (false);
 		// The saved CarId is zero-based while prefab names start at car1, so CarId 0 loads
 		// "Prefabs/car1".
 		int carID = 1 + PlayerPrefs.GetInt("CarId", 0);
@@ -167,7 +167,7 @@ public class InnerGarageListener : MonoBehaviour
 		LockButton.SetActive (false);
 		
 		
-		enableCarPaintGarge (false);
+		enableCarPaintGarage (false);
 	
 		
 	}
@@ -178,7 +178,7 @@ public class InnerGarageListener : MonoBehaviour
 	/// true shows the car list and hides the colour bar and paint list; false does the reverse.
 	/// Either way the saved colour is reapplied to the current body.
 	/// </summary>
-	private void enableCarPaintGarge(bool t)
+	private void enableCarPaintGarage(bool t)
 	{
 
 
@@ -288,8 +288,8 @@ public class InnerGarageListener : MonoBehaviour
 				if (PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [1], "Nothing") == "Nothing" || PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [1], "Nothing") == "Locked") {
 						LockButton.SetActive (true);
 			lblCarPrice.text = CAR_PRICE_VALUE [carSelectionID - 1].ToString ();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-				itemSelction = 'b';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+				itemSelection = 'b';
 				} else {
 						// carId is set only for unlocked cars, so choosing a locked car keeps the
 						// last owned one for the race.
@@ -307,8 +307,8 @@ public class InnerGarageListener : MonoBehaviour
 				if (PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [2], "Nothing") == "Nothing" || PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [2], "Nothing") == "Locked") {
 						LockButton.SetActive (true);
 			lblCarPrice.text = CAR_PRICE_VALUE [carSelectionID - 1].ToString ();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-				itemSelction = 'c';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+				itemSelection = 'c';
 				} else {
 						LockButton.SetActive (false);
 						carId = carSelectionID - 1;
@@ -324,8 +324,8 @@ public class InnerGarageListener : MonoBehaviour
 				if (PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [3], "Nothing") == "Nothing" || PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [3], "Nothing") == "Locked") {
 						LockButton.SetActive (true);
 			lblCarPrice.text = CAR_PRICE_VALUE [carSelectionID - 1].ToString ();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-				itemSelction = 'd';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+				itemSelection = 'd';
 				} else {
 						LockButton.SetActive (false);
 						carId = carSelectionID - 1;
@@ -340,8 +340,8 @@ public class InnerGarageListener : MonoBehaviour
 				if (PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [4], "Nothing") == "Nothing" || PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [4], "Nothing") == "Locked") {
 						LockButton.SetActive (true);
 			lblCarPrice.text = CAR_PRICE_VALUE [carSelectionID - 1].ToString ();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-				itemSelction = 'e';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+				itemSelection = 'e';
 				} else {
 						LockButton.SetActive (false);
 						carId = carSelectionID - 1;
@@ -356,8 +356,8 @@ public class InnerGarageListener : MonoBehaviour
 				if (PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [5], "Nothing") == "Nothing" || PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [5], "Nothing") == "Locked") {
 						LockButton.SetActive (true);
 			lblCarPrice.text = CAR_PRICE_VALUE [carSelectionID - 1].ToString ();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-				itemSelction = 'f';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+				itemSelection = 'f';
 				} else {
 						LockButton.SetActive (false);
 						carId = carSelectionID - 1;
@@ -373,8 +373,8 @@ public class InnerGarageListener : MonoBehaviour
 				if (PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [6], "Nothing") == "Nothing" || PlayerPrefs.GetString (GameSetting.CAR_LOCKED_KEYS [6], "Nothing") == "Locked") {
 						LockButton.SetActive (true);
 			lblCarPrice.text = CAR_PRICE_VALUE [carSelectionID - 1].ToString ();
-			lblcarTickets.text = GameSetting.CAR_TICKETS_VALue[carSelectionID-1].ToString();
-				itemSelction = 'g';
+			lblcarTickets.text = GameSetting.CAR_TICKETS_VALUE[carSelectionID-1].ToString();
+				itemSelection = 'g';
 				} else {
 						LockButton.SetActive (false);
 						carId = carSelectionID - 1;
@@ -392,7 +392,7 @@ public class InnerGarageListener : MonoBehaviour
 					if (LockButton.activeSelf) {
 				
 			bgSprtMsg.spriteName = GameSetting.NOCOIN_POPUP_BGNAME;
-			GameSetting.popUpMesaage(MessageBox);
+			GameSetting.popUpMessage(MessageBox);
 						// The hidden car is stored so ClickDone can show it again.
 						car = GameObject.FindWithTag ("Car");
 			car.SetActive(false);
@@ -438,17 +438,17 @@ public class InnerGarageListener : MonoBehaviour
 
 						// Letters 'b' to 'g' map to zero-based car indices 1 to 6; any other
 						// value, including the default, buys nothing.
-						if (itemSelction == 'b') {
+						if (itemSelection == 'b') {
 								unLockCar (1);
-						} else if (itemSelction == 'c') {
+						} else if (itemSelection == 'c') {
 								unLockCar (2);
-						} else if (itemSelction == 'd') {
+						} else if (itemSelection == 'd') {
 								unLockCar (3);
-						} else if (itemSelction == 'e') {
+						} else if (itemSelection == 'e') {
 								unLockCar (4);
-						} else if (itemSelction == 'f') {
+						} else if (itemSelection == 'f') {
 								unLockCar (5);
-						} else if (itemSelction == 'g') {
+						} else if (itemSelection == 'g') {
 								unLockCar (6);
 						}
 
@@ -462,7 +462,7 @@ public class InnerGarageListener : MonoBehaviour
 	{
 		if(PlayerPrefs.GetString(GameSetting.CAR_LOCKED_KEYS[3])!=GameSetting.UNLOCKED_KEY)
 		{
-		popUpMesaage("Thank you for\npurches.\nYou have\nsucccesfully\nunlocked all\nthe cars. ");
+		popUpMessage("Thank you for\npurches.\nYou have\nsucccesfully\nunlocked all\nthe cars. ");
 		}
 		for(int i =0 ;i<5; i++)
 		{
@@ -472,7 +472,7 @@ public class InnerGarageListener : MonoBehaviour
 		LockButton.SetActive(false);
 		UnLockAllButton.SetActive(false);
 		
-		popUpMesaage("Thank you for\npurches.\nYou have\nsucccesfully\nunlocked all\nthe cars. ");
+		popUpMessage("Thank you for\npurches.\nYou have\nsucccesfully\nunlocked all\nthe cars. ");
 		
 	}
 	
@@ -488,10 +488,10 @@ public class InnerGarageListener : MonoBehaviour
 
 		// Both coins and tickets must cover the price; e.g. 100000 coins buys car 2 at 75000 and
 		// leaves 25000.
-		if (TOTAL_COINS >= CAR_PRICE_VALUE [i] && TOTAL_TICKETS >= GameSetting.CAR_TICKETS_VALue [i]) {
+		if (TOTAL_COINS >= CAR_PRICE_VALUE [i] && TOTAL_TICKETS >= GameSetting.CAR_TICKETS_VALUE [i]) {
 						// do coin deduction 
 						TOTAL_COINS -= CAR_PRICE_VALUE [i];
-						TOTAL_TICKETS -= GameSetting.CAR_TICKETS_VALue [i];
+						TOTAL_TICKETS -= GameSetting.CAR_TICKETS_VALUE [i];
 						PlayerPrefs.SetString (GameSetting.PLAYER_COINS_KEY, TOTAL_COINS.ToString ());
 						PlayerPrefs.SetString (GameSetting.PLAYER_TICKETS_KEY, TOTAL_TICKETS.ToString ());
 
@@ -500,18 +500,18 @@ public class InnerGarageListener : MonoBehaviour
 						
 						carId = i;
 			bgSprtMsg.spriteName = GameSetting.SUCCES_POPUP_BGNAME;
-						popUpMesaage (" You have\n succcesfully\n unlocked the car.\n Get More Cash ");
+						popUpMessage (" You have\n succcesfully\n unlocked the car.\n Get More Cash ");
 				} else {
 				
 
 			bgSprtMsg.spriteName = GameSetting.NOCOIN_POPUP_BGNAME;
-			GameSetting.popUpMesaage(MessageBox);
+			GameSetting.popUpMessage(MessageBox);
 					
 				}
 	}
 	
 	
-	private void popUpMesaage(string message)
+	private void popUpMessage(string message)
 	{
 		
 		// Each popup adds a new TweenScale; the close handlers remove it again.

@@ -22,7 +22,7 @@ public class LevelSceneListener : MonoBehaviour
 	/// <summary>
 	/// Tickets per level, matched by index with LEVEL_PRICE_VALUE; only the last two cost tickets.
 	/// </summary>
-	private int[] LEVEL_TICKETS_VALue = { 0, 0, 0, 0, 0, 15, 25 };
+	private int[] LEVEL_TICKETS_VALUE = { 0, 0, 0, 0, 0, 15, 25 };
 
 	public UILabel lblCarName;
 
@@ -236,7 +236,7 @@ public class LevelSceneListener : MonoBehaviour
 		
 		
 		bgSprtMsg.spriteName = GameSetting.NOCOIN_POPUP_BGNAME;
-		GameSetting.popUpMesaage(MessageBox);
+		GameSetting.popUpMessage(MessageBox);
 		
 		
 	}

@@ -250,12 +250,12 @@ public class Store : MonoBehaviour {
 			playerTicket.text=playerTempTickets.ToString();
 		
 			bgSprtMsg.spriteName = GameSetting.SUCCES_POPUP_BGNAME;
-			GameSetting.popUpMesaage(MessageBox);
+			GameSetting.popUpMessage(MessageBox);
 			return true;
 		}
 
 		bgSprtMsg.spriteName = GameSetting.NOCOIN_POPUP_BGNAME;
-		GameSetting.popUpMesaage(MessageBox);
+		GameSetting.popUpMessage(MessageBox);
 		
 		return false;
 	}
@@ -280,12 +280,12 @@ public class Store : MonoBehaviour {
 			playerCoins.text=playerTempCoins.ToString();
 			
 			bgSprtMsg.spriteName = GameSetting.SUCCES_POPUP_BGNAME;
-			GameSetting.popUpMesaage(MessageBox);
+			GameSetting.popUpMessage(MessageBox);
 			return true;
 		}
 		
 		bgSprtMsg.spriteName = GameSetting.NOCOIN_POPUP_BGNAME;
-		GameSetting.popUpMesaage(MessageBox);
+		GameSetting.popUpMessage(MessageBox);
 
 		return false;
 	}
@@ -303,7 +303,7 @@ public class Store : MonoBehaviour {
 		playerCoins.text=playerTempCoins.ToString();
 			
 		bgSprtMsg.spriteName = GameSetting.SUCCES_POPUP_BGNAME;
-		GameSetting.popUpMesaage(MessageBox);
+		GameSetting.popUpMessage(MessageBox);
 		return true;
 
 	}

@@ -5,8 +5,8 @@ public class UpgradeListener : MonoBehaviour {
 	private int[] TIRES_COINS_VALUE        = {3000,6000,9000,12000,15000,18000,21000};
 	
 	
-	private int[] TRANSMITION_TICKETS_VALUE = {5,7,9,11,13,15,17};
-	private int[] TRANSMITION_COINS_VALUE   = {7500,10500,13500,16500,19500,22500,25500};
+	private int[] TRANSMISSION_TICKETS_VALUE = {5,7,9,11,13,15,17};
+	private int[] TRANSMISSION_COINS_VALUE   = {7500,10500,13500,16500,19500,22500,25500};
 	
 	private int[] TURBO_TICKETS_VALUE       = {3,5,7,9,11,13,15};
 	private int[] TURBO_COINS_VALUE         = {4500,7500,10500,13500,16500,19500,22500};
@@ -51,7 +51,7 @@ public class UpgradeListener : MonoBehaviour {
 	void ClickTransmission(){
 		sprtButtonLogo.spriteName="transmition-l";
 		buttonSelectionId=1;
-		updatePrices(TRANSMITION_COINS_VALUE[carID],TRANSMITION_TICKETS_VALUE[carID]);
+		updatePrices(TRANSMISSION_COINS_VALUE[carID],TRANSMISSION_TICKETS_VALUE[carID]);
 	}
 	
 	void ClickTurbo(){
@@ -85,8 +85,8 @@ public class UpgradeListener : MonoBehaviour {
 			coins=TIRES_COINS_VALUE[carID];
 			tickets=TIRES_TICKETS_VALUE[carID];
 		}else if(buttonSelectionId == 1){
-			coins=TRANSMITION_COINS_VALUE[carID];
-			tickets=TRANSMITION_TICKETS_VALUE[carID];
+			coins=TRANSMISSION_COINS_VALUE[carID];
+			tickets=TRANSMISSION_TICKETS_VALUE[carID];
 		}else if(buttonSelectionId == 2){
 			coins=TURBO_COINS_VALUE[carID];
 			tickets=TURBO_TICKETS_VALUE[carID];
@@ -102,11 +102,11 @@ public class UpgradeListener : MonoBehaviour {
 			
 			LockButton.SetActive(false);
 			bgSprtMsg.spriteName = GameSetting.SUCCES_POPUP_BGNAME;
-			GameSetting.popUpMesaage(MessageBox);		
+			GameSetting.popUpMessage(MessageBox);		
 		}else{
 		
 			bgSprtMsg.spriteName = GameSetting.NOCOIN_POPUP_BGNAME;
-			GameSetting.popUpMesaage(MessageBox);
+			GameSetting.popUpMessage(MessageBox);
 		}
 		
 	}

@@ -11,7 +11,7 @@ public class Way_Points : MonoBehaviour {
 	public float speed;
 	public float turnSpeed;
 	public int currentNodeIndex=0;
-	Transform currentNodeTrasform;
+	Transform currentNodeTransform;
 
 	public bool isCustomStart = false;
 
@@ -25,10 +25,10 @@ public class Way_Points : MonoBehaviour {
 		}else{
 			// Without a custom start, following begins at currentNodeIndex as set in the
 			// inspector.
-			currentNodeTrasform= path.nodes[currentNodeIndex].transform;
+			currentNodeTransform= path.nodes[currentNodeIndex].transform;
 			
 		}
-		objectToMoveTowards = currentNodeTrasform;
+		objectToMoveTowards = currentNodeTransform;
 		follow = true;
 	}
 	
@@ -64,7 +64,7 @@ public class Way_Points : MonoBehaviour {
 		if(path.isCircular && path.nodes.Length-1==currentNodeIndex){
 			currentNodeIndex=0;
 			objectToMoveTowards=path.nodes[currentNodeIndex];
-			currentNodeTrasform=path.nodes[currentNodeIndex].transform;
+			currentNodeTransform=path.nodes[currentNodeIndex].transform;
 
 		}
 		if(currentNodeIndex>=path.nodes.Length){
@@ -80,7 +80,7 @@ public class Way_Points : MonoBehaviour {
 		path=path_;
 		currentNodeIndex=0;
 		objectToMoveTowards=path.nodes[currentNodeIndex];
-		currentNodeTrasform=path.nodes [currentNodeIndex].transform;
+		currentNodeTransform=path.nodes [currentNodeIndex].transform;
 		// setNewPath leaves following off; something else has to turn it back on.
 		follow = false;
 		
@@ -95,7 +95,7 @@ public class Way_Points : MonoBehaviour {
 				Debug.Log("---->customNodeIndex:"+i);
 				currentNodeIndex=i;
 				objectToMoveTowards=path.nodes[i];
-				currentNodeTrasform=objectToMoveTowards.transform;
+				currentNodeTransform=objectToMoveTowards.transform;
 				break;
 			}
 		}

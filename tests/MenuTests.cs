@@ -94,7 +94,7 @@ public class MenuTests : Play
 		box.SetActive (false);
 		MessageBoxButtonListener button = Make<MessageBoxButtonListener> ();
 		button.transform.parent = box.transform;
-		GameSetting.popUpMesaage (box);
+		GameSetting.popUpMessage (box);
 		Assert.True (box.activeSelf);
 		Assert.Equal (UITweener.Method.BounceIn, box.GetComponent<TweenScale> ().method);
 		Run (1f);
