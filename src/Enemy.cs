@@ -128,11 +128,11 @@ public class Enemy : MonoBehaviour {
 					enemyManager.updateCarShotCount();
 				}
 
-                GameObject instantiate = Instantiate(enemyManager.explosionParticles,transform.position, transform.rotation) as GameObject;
+                GameObject explosion = Instantiate(enemyManager.explosionParticles,transform.position, transform.rotation) as GameObject;
                 // Destroy is deferred to the end of the frame, so the explosion lifetime set below
                 // still takes effect.
                 Destroy(this.gameObject,0.0f);
-                Destroy(instantiate,1.5f);
+                Destroy(explosion,1.5f);
             }
             
 
@@ -143,8 +143,7 @@ public class Enemy : MonoBehaviour {
 	void OnCollisionEnter(Collision collision)
 	{
 
-		var activator = this.transform.GetComponent<Enemy>().isActiveAndEnabled;
-		if (activator != false)
+		if (this.transform.GetComponent<Enemy>().isActiveAndEnabled)
 		{
             if (collision.gameObject.tag == "bullet")
             {
@@ -161,7 +160,7 @@ public class Enemy : MonoBehaviour {
                     {
                         // Obstacles are disabled instead of destroyed, and they do not count
                         // toward level completion.
-                        GameObject explosion = Instantiate(enemyManager.bigExplosionParticles, transform.position, transform.rotation) as GameObject;
+                        Instantiate(enemyManager.bigExplosionParticles, transform.position, transform.rotation);
                         this.gameObject.SetActive(false);
                     }
                 }
@@ -180,7 +179,7 @@ public class Enemy : MonoBehaviour {
                 }
                 else
                 {
-                    GameObject instantiate = Instantiate(enemyManager.bigExplosionParticles, transform.position, transform.rotation) as GameObject;
+                    Instantiate(enemyManager.bigExplosionParticles, transform.position, transform.rotation);
                     this.gameObject.SetActive(false);
                 }
             }
@@ -189,7 +188,7 @@ public class Enemy : MonoBehaviour {
 
     private void startAnimation()
     {
-        GameObject instantiate = Instantiate(enemyManager.bigExplosionParticles, transform.position, transform.rotation) as GameObject;
+        Instantiate(enemyManager.bigExplosionParticles, transform.position, transform.rotation);
         GameObject part = Instantiate(enemyManager.explosionParticles, transform.position, transform.rotation) as GameObject;
         if (this.gameObject.tag == "aicar" || this.gameObject.tag == "aicar2" || this.gameObject.tag == "aicar3" || this.gameObject.tag == "aicar4")
         {
@@ -204,12 +203,12 @@ public class Enemy : MonoBehaviour {
         // every script on this enemy is disabled, this one included, so Update stops and later
         // collisions are ignored through isActiveAndEnabled.
         stopShooting();
-        MonoBehaviour[] t = this.gameObject.GetComponents<MonoBehaviour>();
-        foreach (MonoBehaviour t1 in t)
+        MonoBehaviour[] scripts = this.gameObject.GetComponents<MonoBehaviour>();
+        foreach (MonoBehaviour script in scripts)
         {
-            t1.enabled = false;
+            script.enabled = false;
         }
-        part.transform.parent = transform.GetChild(1).gameObject.transform;
+        part.transform.parent = transform.GetChild(1);
         if (!isJet)
         {
             // Non-jet enemies expect child 0 to hold an Animation with a "Daying_lying" clip.

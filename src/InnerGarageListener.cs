@@ -515,11 +515,11 @@ public class InnerGarageListener : MonoBehaviour
 	{
 		
 		// Each popup adds a new TweenScale; the close handlers remove it again.
-		TweenScale bpuop = MessageBox.AddComponent<TweenScale> ();
+		TweenScale tween = MessageBox.AddComponent<TweenScale> ();
 		
-		bpuop.from = new Vector3 (10, 10, 10);
-		bpuop.to = new Vector3 (360, 360, 360);
-		bpuop.method = UITweener.Method.BounceIn;
+		tween.from = new Vector3 (10, 10, 10);
+		tween.to = new Vector3 (360, 360, 360);
+		tween.method = UITweener.Method.BounceIn;
 		
 		
 		MessageBox.SetActive (true);

@@ -24,8 +24,8 @@ public class JoyStickFPSController : MonoBehaviour
 		public EnemyManager enemyManager;
 
 		public bool isTank=false;
-		private ShootListener slScript;
-		ShootListenerMissile slScriptMissile;
+		private ShootListener shootListener;
+		ShootListenerMissile missileListener;
 
 
 		private GameObject fireParticles;
@@ -55,12 +55,12 @@ public class JoyStickFPSController : MonoBehaviour
 				enemyManager = GameObject.FindGameObjectWithTag ("AllCars").GetComponent<EnemyManager> ();
 				gunManager = transform.GetChild (0).GetComponent<GunsManager> ();
 
-				slScript = GameObject.FindGameObjectWithTag ("racepedal").GetComponent <ShootListener> ();
+				shootListener = GameObject.FindGameObjectWithTag ("racepedal").GetComponent <ShootListener> ();
 				// Registers this controller with the enemy manager so enemies can report damage
 				// back through updatePlayerHealth.
 				enemyManager.joyStickFpsController = this.gameObject.GetComponent<JoyStickFPSController> ();
 
-				slScriptMissile = GameObject.FindGameObjectWithTag ("missileBtn").GetComponent <ShootListenerMissile> ();
+				missileListener = GameObject.FindGameObjectWithTag ("missileBtn").GetComponent <ShootListenerMissile> ();
 				lblMissiles = GameObject.FindGameObjectWithTag ("lblMissiles").GetComponent<UILabel> ();
 		}
 		
@@ -72,7 +72,7 @@ public class JoyStickFPSController : MonoBehaviour
 		
 				// isFired stays true for as long as the button is held, so startFire runs every
 				// frame of the press; the gun sound starts only when it is not already playing.
-				if (slScript.isFired) {
+				if (shootListener.isFired) {
 						isTank = false;
 						if (gunSound.clip != machineGun || !gunSound.isPlaying) {
 								gunSound.clip = machineGun;
@@ -80,7 +80,7 @@ public class JoyStickFPSController : MonoBehaviour
 						}
 						startFire ();					
 				}
-				if (slScriptMissile.isFiredMissile) {
+				if (missileListener.isFiredMissile) {
 						// One missile is taken off only when one is launched. The 0 clamp keeps
 						// the count from going negative.
 						if (playerMissiles < 0) {
@@ -91,7 +91,7 @@ public class JoyStickFPSController : MonoBehaviour
 								isTank = true;
 								// Clearing the flag makes one press fire one missile; when the
 								// stock is empty the flag is left set and nothing launches.
-								slScriptMissile.isFiredMissile = false;
+								missileListener.isFiredMissile = false;
 								gunSound.clip = missile;
 								gunSound.Play ();
 								startFire ();

@@ -27,9 +27,9 @@ public class OuterGarageListener : MonoBehaviour
 		int carId = PlayerPrefs.GetInt ("CarId", 0);
 
 		// CarId is zero-based, so prefab number is CarId + 1.
-		GameObject C1P = Resources.Load ("Prefabs/car" + (carId + 1)) as GameObject;
+		GameObject carPrefab = Resources.Load ("Prefabs/car" + (carId + 1)) as GameObject;
 		
-		Instantiate (C1P, carPosition.transform.position,carPosition.transform.rotation);
+		Instantiate (carPrefab, carPosition.transform.position,carPosition.transform.rotation);
 		
 		GameObject body = GameObject.FindGameObjectWithTag ("body");
 		

@@ -9,8 +9,8 @@ public class ShootListener : MonoBehaviour {
 	/// </summary>
 	public ShootListener(){}
 	
-	void OnPress( bool T)
+	void OnPress( bool isPressed)
 	{
-		isFired = T;
+		isFired = isPressed;
 	}
 }

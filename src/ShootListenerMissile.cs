@@ -10,8 +10,8 @@ public class ShootListenerMissile : MonoBehaviour {
 	/// </summary>
 	public ShootListenerMissile(){}
 	
-	void OnPress( bool T)
+	void OnPress( bool isPressed)
 	{
-		isFiredMissile = T;
+		isFiredMissile = isPressed;
 	}
 }

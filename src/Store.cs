@@ -144,11 +144,11 @@ public class Store : MonoBehaviour {
 				
 		//check if the player is on store,if he is then go back to the previous level
 		if(OuterStoreButtons.activeSelf){
-			int u = PlayerPrefs.GetInt("previous level",0);
-			if(u == 7){
-			 	u = 0;
+			int previousLevel = PlayerPrefs.GetInt("previous level",0);
+			if(previousLevel == 7){
+			 	previousLevel = 0;
 			}
-			Application.LoadLevel(u);
+			Application.LoadLevel(previousLevel);
 		}
 		//else show the store if lower screen is on
 		else{
