@@ -565,7 +565,7 @@ public class InnerGarageListener : MonoBehaviour
 		// property.
 		GameObject body = GameObject.FindGameObjectWithTag ("body");
 		
-		((Renderer)body.GetComponent<Renderer>()).material.SetColor ("_DiffuseColor", CarColor);
+		body.GetComponent<Renderer>().material.SetColor ("_DiffuseColor", CarColor);
 	}
 	
 	

@@ -208,27 +208,20 @@ public class JoyStickFPSController : MonoBehaviour
 
 				Debug.DrawRay (transform.position, transform.TransformDirection (Vector3.forward) * gunPowerController * rayFireDistance);
 				GameObject bullet;
-				Vector3 bPos;
 				// isTank picks the projectile: a missile spawned under crossHair2 or a bullet
 				// under crossHair. Either is zeroed on that anchor and then unparented so it moves
 				// on its own.
 				if (isTank) {
 						
 						bullet = (GameObject)Instantiate (gunManager.playerMissile);
-						bPos = crossHair2.transform.localPosition; 
-						// The anchor's local position is overwritten, so the projectile always
-						// starts at the anchor's origin.
-						bPos = Vector3.zero; 
 						bullet.transform.parent = crossHair2.transform;
 						Debug.Log ("***********Missile fired***********");
 				} else {
 						bullet = (GameObject)Instantiate (gunManager.playerBullet);
-						bPos = crossHair.transform.localPosition; 
-						bPos = Vector3.zero; 
 						bullet.transform.parent = crossHair.transform;
 						Debug.Log ("***********Bullet fired***********");
 				}				
-				bullet.transform.localPosition = bPos;
+				bullet.transform.localPosition = Vector3.zero;
 				bullet.transform.localRotation = Quaternion.Euler (new Vector3 (90, 0, 0));
 				bullet.transform.parent = null;
 						
@@ -249,11 +242,9 @@ public class JoyStickFPSController : MonoBehaviour
 		{
 				Debug.Log ("Enemy: Fire bullet Called");
 				GameObject bullet = (GameObject)Instantiate (gunManager.playerBullet);
-				Vector3 bPos = crossHair.transform.localPosition; 
-				bPos = Vector3.zero; 
 				// This bullet is never given a parent, so its zero position and tilt are in world
 				// space, not at the crosshair.
-				bullet.transform.localPosition = bPos;
+				bullet.transform.localPosition = Vector3.zero;
 				bullet.transform.localRotation = Quaternion.Euler (new Vector3 (90, 0, 0));
 				bullet.transform.parent = null;
 

@@ -33,7 +33,7 @@ public class OuterGarageListener : MonoBehaviour
 		
 		GameObject body = GameObject.FindGameObjectWithTag ("body");
 		
-		((Renderer)body.GetComponent<Renderer>()).material.SetColor ("_DiffuseColor", GameSetting.CAR_COLORS_VALUE[PlayerPrefs.GetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[carId])]);
+		body.GetComponent<Renderer>().material.SetColor ("_DiffuseColor", GameSetting.CAR_COLORS_VALUE[PlayerPrefs.GetInt(GameSetting.CURRENT_PLAYER_CAR_COLORS[carId])]);
 		
 	}
 	

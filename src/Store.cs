@@ -79,13 +79,9 @@ public class Store : MonoBehaviour {
 			lblMessageHeader.color=Color.green;
 			lblMessage.text="You got "+FREE_COINS_VAL[indexID]+" gift Coins";
 			//increment coins in
-			String tmp=PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"0");
+    		int playerTempCoins=int.Parse(PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"0"));
 			
-    		int playerTempCoins=int.Parse(tmp);
-			
-			int coinsVal=FREE_COINS_VAL[indexID];
-			
-			playerTempCoins+=coinsVal;
+			playerTempCoins+=FREE_COINS_VAL[indexID];
 			
 			playerCoins.text=playerTempCoins.ToString();
 					
@@ -226,15 +222,11 @@ public class Store : MonoBehaviour {
 	
 	#region Update Methods
 	bool updateTickets(int index){
-    	String tmp=PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"0");
-    	
-    	float playerTempCoins=float.Parse(tmp);
+    	float playerTempCoins=float.Parse(PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"0"));
 		
 		//check if it has enought coins to purchase
 		if(playerTempCoins >= TICKETS_PRICES[index]){
-			String tmp2=PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY,"0");
-		
-    		int playerTempTickets=int.Parse(tmp2);
+    		int playerTempTickets=int.Parse(PlayerPrefs.GetString(GameSetting.PLAYER_TICKETS_KEY,"0"));
 			playerTempTickets+=TICKETS_QTY[index];
 			
 			PlayerPrefs.SetString(GameSetting.PLAYER_TICKETS_KEY,playerTempTickets.ToString());
@@ -261,9 +253,7 @@ public class Store : MonoBehaviour {
 	}
 	
 	bool updateFuel(int index){
-    	String tmp=PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"0");
-    	
-    	float playerTempCoins=int.Parse(tmp);
+    	float playerTempCoins=int.Parse(PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"0"));
 		
 		//check if it has enought coins to purchase
 		if(playerTempCoins >= FUEL_PRICES[index]){
@@ -291,9 +281,7 @@ public class Store : MonoBehaviour {
 	}
 	
 	bool updateCoins(int index){
-    	String tmp=PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"0");
-    	
-    	float playerTempCoins=int.Parse(tmp);
+    	float playerTempCoins=int.Parse(PlayerPrefs.GetString(GameSetting.PLAYER_COINS_KEY,"0"));
 		
 		playerTempCoins+=COINS_QTY[index];
 		
