@@ -36,23 +36,23 @@ public class EnemyManager : MonoBehaviour {
 
 	}
 
-	public void updatePlayerHealth(int health){
+	public void updatePlayerHealth(int damage){
 		// The enemy shooting sound plays even when no joystick controller is assigned to take the
 		// damage.
 		soundManager.playSoundEffect (enemyShootingClip,0.0f);
 
 		if (joyStickFpsController) {
-			joyStickFpsController.updatePlayerHealth(health);
+			joyStickFpsController.updatePlayerHealth(damage);
 			Debug.Log ("update player heatyh ****************");
 		}
 
 
 	}
 
-	public void updateEnemyHealth(int health, RaycastHit hit)
+	public void updateEnemyHealth(int damage, RaycastHit hit)
 	{
 		// The hit object must carry an Enemy component, or this call throws.
-		hit.transform.gameObject.GetComponent<Enemy>().UpdateLife (health);
+		hit.transform.gameObject.GetComponent<Enemy>().UpdateLife (damage);
 	}
 
 

@@ -100,9 +100,9 @@ public class JoyStickFPSController : MonoBehaviour
 				lblMissiles.text = playerMissiles.ToString (); 
 		}
 
-		public void updatePlayerHealth (int health)
+		public void updatePlayerHealth (int damage)
 		{		
-				playerHealth -= health;
+				playerHealth -= damage;
 				Debug.Log (playerHealth + "player health **************");
 				// The slider shows the share of the starting health that is left.
 				playerlifeSlider.sliderValue = playerHealth / (float)maxHealth; 
